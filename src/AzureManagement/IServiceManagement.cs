@@ -1,0 +1,7 @@
+namespace Daldevel.AzureManagement
+{
+    public interface IServiceManagement
+    {
+        Operation GetOperationStatus(string subscriptionId, string operationTrackingId);
+    }
+}
