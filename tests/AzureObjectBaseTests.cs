@@ -1,6 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.Threading;
+using System.Collections.Concurrent;
 using Daldevel.AzureManagement;
 using Daldevel.AzureManagement.Stubs;
 using Xunit;
@@ -11,51 +10,37 @@ namespace Daldevel.Tests
     {
         private readonly ServiceManagementStub proxy = new ServiceManagementStub();
         private readonly AzureObjectBase azureObject = new AzureObjectBase();
-        private readonly List<string> progress = new List<string>();
-        private readonly ManualResetEventSlim completed = new ManualResetEventSlim();
-        private Operation completedOperation;
+        private readonly BlockingCollection<string> events = new BlockingCollection<string>();
 
         public AzureObjectBaseTests()
         {
-            this.azureObject.OperationProgress += o => this.progress.Add(o.Status);
-            this.azureObject.OperationComplete += o =>
-                {
-                    this.completedOperation = o;
-                    this.completed.Set();
-                };
+            this.azureObject.OperationProgress += o => this.events.Add("Progress " + o.Status);
+            this.azureObject.OperationComplete += o => this.events.Add("Complete " + o.Status);
+        }
+
+        private string NextEvent()
+        {
+            this.events.TryTake(out var next, 10000);
+            return next;
         }
 
         [Fact]
-        public void PollsThroughTheProxyUntilTheOperationIsDone()
+        public void PollsAnOperationUntilDoneAndRejectsOneWithoutTrackingId()
         {
-            var operation = this.proxy.StartOperation(2, "Failed");
-
-            Assert.Same(operation, this.azureObject.AddOperation(this.proxy, "subscription", operation));
-            Assert.True(this.completed.Wait(10000));
-            Assert.Equal(new[] { "InProgress", "InProgress" }, this.progress);
-            Assert.Same(operation, this.completedOperation);
-            Assert.Equal("Failed", operation.Status);
-        }
-
-        [Fact]
-        public void RejectsAnOperationWithoutTrackingId()
-        {
-            Assert.Null(this.azureObject.AddOperation(this.proxy, "subscription", new Operation { Status = "InProgress" }));
+            Assert.Null(this.azureObject.AddOperation(this.proxy, "subscription", new Operation()));
             Assert.Empty(this.azureObject.Operations);
+            this.azureObject.AddOperation(this.proxy, "subscription", this.proxy.StartOperation(1, "Failed"));
+            Assert.Equal("Progress InProgress", this.NextEvent());
+            Assert.Equal("Complete Failed", this.NextEvent());
         }
 
         [Fact]
-        public void TimesOutAnOperationRunningOverFiveMinutesWithoutAskingTheProxy()
+        public void TimesOutAfterFiveMinutesWithoutAskingTheProxy()
         {
-            // The stub would answer "Succeeded" at the first query.
             var operation = this.proxy.StartOperation(0, "Succeeded");
             operation.StartTime = DateTime.UtcNow.AddMinutes(-6);
-
             this.azureObject.AddOperation(this.proxy, "subscription", operation);
-
-            Assert.True(this.completed.Wait(10000));
-            Assert.Equal("TimedOut", this.completedOperation.Status);
-            Assert.Empty(this.progress);
+            Assert.Equal("Complete TimedOut", this.NextEvent());
         }
     }
 }

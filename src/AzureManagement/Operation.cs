@@ -4,25 +4,14 @@ namespace Daldevel.AzureManagement
 {
     public class Operation
     {
-        public Operation()
-        {
-            this.StartTime = DateTime.UtcNow;
-        }
-
         public string OperationTrackingId { get; set; }
 
         public string Status { get; set; }
 
-        public DateTime StartTime { get; set; }
+        public DateTime StartTime { get; set; } = DateTime.UtcNow;
 
-        public TimeSpan RunningTime
-        {
-            get { return DateTime.UtcNow - this.StartTime; }
-        }
+        public TimeSpan RunningTime => DateTime.UtcNow - this.StartTime;
 
-        public void Merge(Operation status)
-        {
-            this.Status = status.Status;
-        }
+        public void Merge(Operation status) => this.Status = status.Status;
     }
 }

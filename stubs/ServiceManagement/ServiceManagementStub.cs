@@ -1,6 +1,4 @@
-// Stand-in for the Azure service management proxy, which calls a server that commands other
-// machines and is not rebuilt here. An operation started on it answers "InProgress" to each status
-// query until it has been asked the number of times it was started with, then its final status.
+// Stand-in for the Azure service management proxy: its server commands other machines.
 using System;
 using System.Collections.Generic;
 
@@ -8,29 +6,21 @@ namespace Daldevel.AzureManagement.Stubs
 {
     public class ServiceManagementStub : IServiceManagement
     {
-        private readonly Dictionary<string, int> queriesLeft = new Dictionary<string, int>();
-        private readonly Dictionary<string, string> finalStatuses = new Dictionary<string, string>();
+        private readonly Dictionary<string, Func<string>> statuses = new Dictionary<string, Func<string>>();
 
         public Operation StartOperation(int queries, string finalStatus)
         {
-            var operation = new Operation { OperationTrackingId = Guid.NewGuid().ToString(), Status = "InProgress" };
-            lock (this.queriesLeft)
-            {
-                this.queriesLeft[operation.OperationTrackingId] = queries;
-                this.finalStatuses[operation.OperationTrackingId] = finalStatus;
-            }
+            var id = Guid.NewGuid().ToString();
+            lock (this.statuses)
+                this.statuses[id] = () => queries-- > 0 ? "InProgress" : finalStatus;
 
-            return operation;
+            return new Operation { OperationTrackingId = id, Status = "InProgress" };
         }
 
         public Operation GetOperationStatus(string subscriptionId, string operationTrackingId)
         {
-            lock (this.queriesLeft)
-            {
-                var left = this.queriesLeft[operationTrackingId]--;
-                var status = left > 0 ? "InProgress" : this.finalStatuses[operationTrackingId];
-                return new Operation { OperationTrackingId = operationTrackingId, Status = status };
-            }
+            lock (this.statuses)
+                return new Operation { Status = this.statuses[operationTrackingId]() };
         }
     }
 }
