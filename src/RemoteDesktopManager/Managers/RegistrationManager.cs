@@ -1,0 +1,7 @@
+namespace Daldevel.RemoteDesktopManager.Managers
+{
+    public static class RegistrationManager
+    {
+        public static bool IsFreeEdition { get; set; }
+    }
+}

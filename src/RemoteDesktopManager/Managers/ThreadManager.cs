@@ -1,0 +1,7 @@
+namespace Daldevel.RemoteDesktopManager.Managers
+{
+    public static class ThreadManager
+    {
+        public const string UIThreadName = "UI";
+    }
+}
