@@ -14,7 +14,6 @@ namespace Daldevel.Tests
     {
         private static readonly string Exe = typeof(Program).Assembly.Location;
 
-        // Main runs on its own thread; its window goes to whileOpen, then closes.
         private static int RunMain(Action<Form> whileOpen, params string[] args)
         {
             UIManager.FrmMain = null;
@@ -68,7 +67,7 @@ namespace Daldevel.Tests
         {
             RunMain(form =>
                 {
-                    // X maps a new window late, which would show it again.
+                    // X maps the window late and would show it again.
                     Thread.Sleep(1000);
                     form.Invoke(new MethodInvoker(form.Hide));
                     Assert.Equal(0, Run("mono", Exe));

@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress components that the program calls.
+// Stand-in for the DevExpress components the program calls.
 namespace DevExpress.Utils.Taskbar.Core
 {
     public static class TaskbarAssistantCore
@@ -17,7 +17,7 @@ namespace DevExpress.XtraEditors
         {
         }
 
-        public static void SetPerMonitorDpiAware() => DevExpress.Utils.DPI.DpiAwarenessHelper.Default.PerMonitor = true;
+        public static void SetPerMonitorDpiAware() => Utils.DPI.DpiAwarenessHelper.Default.PerMonitor = true;
     }
 }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Azure service management proxy: its server commands other machines.
+// Stand-in for the Azure service management proxy.
 using System;
 using System.Collections.Generic;
 

@@ -5,7 +5,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 {
     public static class ApplicationManager
     {
-        // No component of this build takes a licence at run time.
+        // No component here takes a licence at run time.
         public static void ApplyThirdPartyLicenses()
         {
         }

@@ -12,7 +12,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         public static bool CheckInstance(bool listen)
         {
-            // A copy that listens already is the running copy itself.
+            // This copy is the running one.
             if (server != null)
                 return true;
 
@@ -57,7 +57,6 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 }
                 catch (SystemException)
                 {
-                    // A broken client or a window that closes.
                 }
 
                 server.Disconnect();
