@@ -29,6 +29,7 @@ namespace Daldevel.Tests
         {
             Assert.Null(this.azureObject.AddOperation(this.proxy, "subscription", new Operation()));
             Assert.Empty(this.azureObject.Operations);
+            this.azureObject.AddOperation(this.proxy, "subscription", new Operation { OperationTrackingId = "lost", Status = "InProgress", StartTime = DateTime.UtcNow.AddSeconds(-295) });
             this.azureObject.AddOperation(this.proxy, "subscription", this.proxy.StartOperation(1, "Failed"));
             Assert.Equal("Progress InProgress", this.NextEvent());
             Assert.Equal("Complete Failed", this.NextEvent());

@@ -106,8 +106,15 @@ namespace Daldevel.AzureManagement
                             return;
                         }
 
-                        var status = serviceManagement.GetOperationStatus(internalSubscriptionId, o.OperationTrackingId);
-                        o.Merge(status);
+                        try
+                        {
+                            var status = serviceManagement.GetOperationStatus(internalSubscriptionId, o.OperationTrackingId);
+                            o.Merge(status);
+                        }
+                        catch (Exception)
+                        {
+                            return;
+                        }
 
                         // Percent 0 means still running and 100 means finished; ProgressChanged
                         // decides which event to raise from the operation's Status, not from this
