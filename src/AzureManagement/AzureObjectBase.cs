@@ -10,7 +10,7 @@ namespace Daldevel.AzureManagement
     [DataContract]
     public class AzureObjectBase
     {
-        private const int PoolIntervalInMilliseconds = 1000;
+        private const int PollIntervalInMilliseconds = 1000;
         private readonly TimeSpan fiveMinutes = new TimeSpan(0, 5, 0);
         private string internalSubscriptionId;
         private List<Operation> operations;
@@ -124,7 +124,7 @@ namespace Daldevel.AzureManagement
 
                 // The list is re-read after each one-second sleep, so operations added meanwhile
                 // are picked up on the next pass.
-                Thread.Sleep(PoolIntervalInMilliseconds);
+                Thread.Sleep(PollIntervalInMilliseconds);
             }
         }
 
