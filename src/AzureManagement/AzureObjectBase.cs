@@ -77,9 +77,9 @@ namespace Daldevel.AzureManagement
 
             this.worker = new BackgroundWorker();
             this.worker.WorkerReportsProgress = true;
-            this.worker.ProgressChanged += new ProgressChangedEventHandler(this.ProgressChanged);
-            this.worker.DoWork += new DoWorkEventHandler(this.DoWork);
-            this.worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.RunWorkerCompleted);
+            this.worker.ProgressChanged += this.ProgressChanged;
+            this.worker.DoWork += this.DoWork;
+            this.worker.RunWorkerCompleted += this.RunWorkerCompleted;
         }
 
         private void DoWork(object sender, DoWorkEventArgs e)
